@@ -73,7 +73,7 @@ void Start () {
 				Instantiate (wasp, transform.position, transform.rotation);
 				Instantiate (wasp, transform.position, transform.rotation);
 				if (ChooseLevel.LEVEL == 10) {
-					waspCount = 4;
+					waspCount = 5;
 					return;
 				}
 			}
