@@ -35,6 +35,7 @@ class Game {
 
 	public Game Run(params string[] lines) {
 		Output = lines.SelectMany(line => host.Run(line).Split('\n')).ToArray();
+		Assert.DoesNotContain(Output, line => line.StartsWith("error") || line.StartsWith("no contact"));
 		return this;
 	}
 
