@@ -53,13 +53,14 @@ class Game {
 	}
 
 	/// <summary>
-	/// Waits until a live, active object of that name is there.
+	/// Waits until a live, active object of that name is there and has started.
 	/// </summary>
 	public GameObject WaitFor(string name, float seconds = 60) {
 		for (float waited = 0; Find(name) == null; waited += 0.1f) {
 			Assert.True(waited < seconds, "no " + name + " came");
 			Run("wait 0.1");
 		}
+		Run("wait 0.02");
 		return Find(name);
 	}
 
