@@ -11,11 +11,11 @@ public class EnemyTests {
 
 	[Fact]
 	public void EnemiesOfTheLevelEnterFromTheEdgesAtTheirHeights() {
-		var game = new Game().Battle(2, 3);
-		Assert.Equal(60, icemaker.enemyCount);
+		var game = new Game().Battle(2, 4);
+		Assert.Equal(80, icemaker.enemyCount);
 		var heights = new Dictionary<string, float[]> {
 			["soldier(Clone)"] = new[] { -4.3f }, ["helicopter(Clone)"] = new float[] { 0, 1, 2, 3 }, ["jet(Clone)"] = new float[] { 0, 1, 2, 3 },
-			["fast_jet(Clone)"] = new float[] { 4 }, ["jeep(Clone)"] = new float[] { -4 } };
+			["fast_jet(Clone)"] = new float[] { 4 }, ["jeep(Clone)"] = new float[] { -4 }, ["tank(Clone)"] = new float[] { -4 } };
 		var seen = new HashSet<GameObject>();
 		for (int frame = 0; frame < 1100; frame++) {
 			game.Run("wait 0.02");
@@ -127,7 +127,7 @@ public class EnemyTests {
 		from = missile.transform.position;
 		game.Run("wait 0.02");
 		Vector3 way = missile.transform.position - from, right = missile.transform.rotation * Vector3.right;
-		Assert.Equal(Math.Atan2(right.y, right.x), Math.Atan2(way.y, way.x), 1);
+		Assert.Equal(Distance(way, new Vector3()), right.x * way.x + right.y * way.y, 4);
 	}
 
 	[Fact]
