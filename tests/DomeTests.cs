@@ -55,13 +55,13 @@ public class DomeTests {
 		game.WaitFor("tankMissile(Clone)");
 		game.Run("hit Defensor tankMissile(Clone)");
 		Assert.True(Dome.GetComponent<Animator>().enabled && Dome.GetComponent<Animator>().GetBool("start"));
-		Assert.Empty(new[] { "turret", "missileShield", "bottom" }.Select(Game.Find).Where(g => g != null));
+		Assert.All(new[] { "turret", "missileShield", "bottom" }, name => Assert.Null(Game.Find(name)));
 		Assert.Contains("label: City Lost!! ", game.Output);
 		Assert.NotNull(Game.Find("gameEnd"));
 
 		game.Run("wait 1");
 		Assert.False(Dome.GetComponent<SpriteRenderer>().enabled);
-		Assert.Empty(Engine.Objects.Where(g => g.name == "soldier(Clone)" || g.name == "tankMissile(Clone)" || g.name == "orb"));
+		Assert.DoesNotContain(Engine.Objects, g => g.name == "soldier(Clone)" || g.name == "tankMissile(Clone)" || g.name == "orb");
 		Assert.Equal(100, PlayerPrefs.GetInt("totalMoney"));
 		Assert.Equal(-1, PlayerPrefs.GetInt("W1L3S", -1));
 	}

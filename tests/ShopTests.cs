@@ -1,5 +1,4 @@
 using System.Diagnostics;
-using System.Linq;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -56,7 +55,7 @@ public class ShopTests {
 		PlayerPrefs.SetInt("shieldVal", 3);
 		game.Battle(1, 1);
 		Assert.NotNull(Game.Find("Shield3"));
-		Assert.Empty(new[] { "Shield1", "Shield2", "Shield4", "Shield5" }.Select(Game.Find).Where(s => s != null));
+		Assert.All(new[] { "Shield1", "Shield2", "Shield4", "Shield5" }, name => Assert.Null(Game.Find(name)));
 	}
 
 	[Fact]

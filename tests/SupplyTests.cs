@@ -88,7 +88,7 @@ public class SupplyTests {
 			Assert.Equal(mode, extraGunzScripts.EXTRAGUN);
 			game.Run("wait 0.2");
 			Assert.Equal(0, extraGunzScripts.EXTRAGUN);
-			Assert.Empty(new[] { "extraGun1", "extraGun2", "extraGun25", "extraGun3", "extraGun4", "shield5" }.Select(Game.Find).Where(g => g != null));
+			Assert.All(new[] { "extraGun1", "extraGun2", "extraGun25", "extraGun3", "extraGun4", "shield5" }, name => Assert.Null(Game.Find(name)));
 			game.Run("wait 1");
 		}
 	}
