@@ -23,7 +23,7 @@ namespace UnityEngine {
 			copy.SetActive(true);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			foreach (var pair in map.ToList()) {
+			foreach (var pair in map) {
 				if (!(pair.Key is Component) || pair.Key is Transform)
 					continue;
 				for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType) {
