@@ -23,13 +23,15 @@ static class Scenes {
 		var worlds = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 			worlds[i] = Button<ChoseWorlds>((i + 1).ToString(), 3 * i - 6, 0).gameObject;
+		// each button is given the other four; its own field is left unassigned
 		foreach (GameObject world in worlds) {
 			ChoseWorlds c = world.GetComponent<ChoseWorlds>();
-			c.one = worlds[0];
-			c.two = worlds[1];
-			c.three = worlds[2];
-			c.four = worlds[3];
-			c.five = worlds[4];
+			System.Func<int, GameObject> other = i => worlds[i] == world ? null : worlds[i];
+			c.one = other(0);
+			c.two = other(1);
+			c.three = other(2);
+			c.four = other(3);
+			c.five = other(4);
 		}
 		ChoseWorlds next = Button<ChoseWorlds>("Next", 6, -3);
 		next.l2 = Make("lock2", -3, 1);

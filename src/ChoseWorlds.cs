@@ -63,6 +63,8 @@ public class ChoseWorlds : MonoBehaviour {
 				return;
 			// Restores the highlight after a scene reload: only the button whose world is
 			// currently stored is lit, and its own reference fields may be left unassigned.
+			if(this.gameObject.name!=WORLD.ToString())
+				return;
 			if(WORLD==1)
 			{
 				this.renderer.material.color = new Color(1f,1f,1f);
@@ -142,7 +144,9 @@ public class ChoseWorlds : MonoBehaviour {
 			temp.x = temp.x -0.1f;
 			temp.y = temp.y -0.1f;
 		}
-		this.transform.localScale= temp;
+		// The store link captured no scale in Start, so it is not shrunk.
+		if(this.gameObject.name!="starzzz")
+			this.transform.localScale= temp;
 
 		if(this.gameObject.name=="1" )
 		{

@@ -423,8 +423,8 @@ public class Defenser : MonoBehaviour {
 			//3
 			setter = 3;
 		}
-		//setting the level to base star
-		if(ChooseLevel.LEVEL==10)
+		//setting the level to base star, on a victory
+		if(ChooseLevel.LEVEL==10 && !DEAD)
 			setter = 3;
 		//check for max score level..
 		if(currentStar < setter)

@@ -64,6 +64,14 @@ public class DomeTests {
 		Assert.DoesNotContain(Engine.Objects, g => g.name == "soldier(Clone)" || g.name == "tankMissile(Clone)" || g.name == "orb");
 		Assert.Equal(100, PlayerPrefs.GetInt("totalMoney"));
 		Assert.Equal(-1, PlayerPrefs.GetInt("W1L3S", -1));
+
+		// nor on level 10, where a victory always gives three
+		game.Run("click flag_1", "click Next", "click 10");
+		Defenser.dome_life = 10;
+		game.WaitFor("missile(Clone)");
+		game.Run("hit Defensor missile(Clone)", "wait 0.02");
+		Assert.Contains("label: City Lost!! ", game.Output);
+		Assert.Equal(-1, PlayerPrefs.GetInt("W1L10S", -1));
 	}
 
 	[Fact]

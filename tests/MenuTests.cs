@@ -58,6 +58,7 @@ public class MenuTests {
 	[Fact]
 	public void StarsButtonOpensTheStorePage() {
 		Assert.True(new Game().Run("click starzzz").Printed("url: https://play.google.com/store/apps/details?id="));
+		Assert.Equal(new Vector3(1, 1, 1), Game.Find("starzzz").transform.localScale);
 	}
 
 	[Fact]
