@@ -70,6 +70,9 @@ public class extraGunzScripts : MonoBehaviour {
 			gun2.SetActive (true);								
 			gun25.SetActive (true);								
 			gun3.SetActive (true);								
+		} else {
+			gun2.SetActive (false);
+			gun3.SetActive (false);
 		}
 		if (EXTRAGUN == 4) {
 			gun4.SetActive (true);								
@@ -189,7 +192,7 @@ public class extraGunzScripts : MonoBehaviour {
 	/// cycle can trigger again.
 	/// </summary>
 	void stopGunAnim () {			
-		// The mode can expire during the 0.6 s delay; returning here avoids firing after killALL.
+		// The mode can expire or change during the 0.6 s delay; only modes 25 and 30 fire here.
 		if (EXTRAGUN == 0) return;
 		if (EXTRAGUN == 25) {
 			Vector3 fwd = (shootPos2.gameObject.transform.position- shootPos1.gameObject.transform.position);
@@ -197,7 +200,7 @@ public class extraGunzScripts : MonoBehaviour {
 			Rocket.AddForce (fwd*150);
 			Rocket.gameObject.transform.localScale = new Vector3 (.7f,.7f,1f);
 			defenzer.audio.PlayOneShot(chiu,1);
-		} else {
+		} else if (EXTRAGUN == 30) {
 			Vector3 fwd = (shootPos2.gameObject.transform.position- shootPos1.gameObject.transform.position);
 			Rigidbody2D Rocket = Instantiate(rocket, shootPos1.transform.position, transform.rotation) as Rigidbody2D;
 			Rocket.AddForce (fwd*150);

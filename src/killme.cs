@@ -106,14 +106,15 @@ public class killme : MonoBehaviour {
 		}
 	}
 	void kill_me () {	
-		// Projectiles and popups are excluded so only timed-out enemies raise the kill count that
-		// ends the level.
+		// Projectiles, orbs and popups are excluded so only timed-out enemies raise the kill count
+		// that ends the level.
 		if (!(
 			(gameObject.tag == "parachut") ||
 			(gameObject.tag == "50calbullet") ||
 			(gameObject.tag == "missile1") ||
 			(gameObject.tag == "missile2") ||
 			(gameObject.tag == "enemyMissile") ||
+			(gameObject.tag.StartsWith("orb")) ||
 			(gameObject.tag == "pointsfly")))
 						
 		{

@@ -21,6 +21,7 @@ public class turretGun : MonoBehaviour {
 	private Vector3 mousePosition;
 	private float shootTime = 1.0f;
 	private Vector3 relativePosition;
+	private int firedGun;
 	
 	// Use this for initialization
 	void Start () {
@@ -123,6 +124,7 @@ public class turretGun : MonoBehaviour {
 			// (gun 1) or 0.6 s later.
 			if(Defenser.GUN == 2 || Defenser.GUN == 3 || Defenser.GUN == 1)
 			{
+				firedGun = Defenser.GUN;
 				if(Defenser.GUN == 2)
 				{
 					gun2.GetComponent <Animator>().SetBool("start", true);
@@ -196,23 +198,23 @@ public class turretGun : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Reads Defenser.GUN when the invoke runs, not when it was queued.
+	/// Fires and resets the gun that started the animation, even if the player switched since.
 	/// </summary>
 	void stopGunAnim()
 	{
-		if(Defenser.GUN == 3)
+		if(firedGun == 3)
 		{
 			Rigidbody2D rb2 = Instantiate(rocket,gunpos.transform.position,transform.rotation) as Rigidbody2D;	
 			rb2.AddForce((Vector2)(relativePosition*150));
 			Defenserz.audio.PlayOneShot(chiu,1.0f);
 		}
-		else if(Defenser.GUN == 2)
+		else if(firedGun == 2)
 		{
 			Rigidbody2D rb2 = Instantiate(rocketSmall,gunpos.transform.position,transform.rotation) as Rigidbody2D;	
 			rb2.AddForce((Vector2)(relativePosition*150));
 			Defenserz.audio.PlayOneShot(chiu,1.0f);
 		}
-		else if(Defenser.GUN == 1)
+		else if(firedGun == 1)
 		{
 			Defenserz.audio.PlayOneShot(chiu,0.2f);
 			Rigidbody2D rb = Instantiate(bullet,gunpos.transform.position,transform.rotation) as Rigidbody2D;	
@@ -222,15 +224,15 @@ public class turretGun : MonoBehaviour {
 		}
 		
 		
-		if(Defenser.GUN == 3)
+		if(firedGun == 3)
 		{
 			gun3.GetComponent <Animator>().SetBool("start", false);
 		}
-		else if(Defenser.GUN == 2)
+		else if(firedGun == 2)
 		{
 			gun2.GetComponent <Animator>().SetBool("start", false);
 		}
-		else if(Defenser.GUN == 1)
+		else if(firedGun == 1)
 		{
 			gun1.GetComponent <Animator>().SetBool("start", false);
 		}

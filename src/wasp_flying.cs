@@ -181,6 +181,8 @@ public class wasp_flying : MonoBehaviour {
 				return;
 			}
 			waspDying = true;
+			// A dying wasp moves, shoots and drops no more rockets.
+			CancelInvoke();
 			
 			audio.PlayOneShot(Blast);
 			

@@ -133,6 +133,13 @@ namespace UnityEngine {
 			pending.Add(new Pending { by = by, method = method, at = Time.time + time, repeat = repeat });
 		}
 
+		/// <summary>
+		/// Drops the script's pending invokes; its coroutines go on.
+		/// </summary>
+		internal static void Cancel(MonoBehaviour by) {
+			pending.RemoveAll(p => p.by == by && p.method != null);
+		}
+
 		internal static void DestroyLater(GameObject target, float time) {
 			pending.Add(new Pending { target = target, at = Time.time + time });
 		}

@@ -182,6 +182,10 @@ namespace UnityEngine {
 			Engine.After(this, methodName, time, repeatRate);
 		}
 
+		public void CancelInvoke() {
+			Engine.Cancel(this);
+		}
+
 		public void StartCoroutine(IEnumerator routine) {
 			Engine.Step(this, routine);
 		}
