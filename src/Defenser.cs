@@ -57,6 +57,7 @@ public class Defenser : MonoBehaviour {
 
 		// Brings game time back to normal speed in case it was changed before this level loaded.
 		Time.timeScale=1;
+		speedAdjuster=100;
 
 		SCORE = 0;
 		enemyKilled =0;

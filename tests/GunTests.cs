@@ -35,6 +35,12 @@ public class GunTests {
 		Assert.Equal(5, Defenser.GUN);
 		game.Run("click rightGun", "wait 1");
 		Assert.Equal(1, Defenser.GUN);
+
+		// a battle left during the slow-down starts the next one at normal speed
+		game.Run("click rightGun");
+		Defenser.enemyDead = 10;
+		game.Run("wait 0.02", "click flag_1", "click Next", "click 1", "wait 0.02");
+		Assert.Equal((1f, 100), (Time.timeScale, Defenser.speedAdjuster));
 	}
 
 	[Fact]
