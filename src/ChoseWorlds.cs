@@ -253,7 +253,7 @@ public class ChoseWorlds : MonoBehaviour {
 		if(!showGUI)
 			return;
 		// t sweeps 0 to 1 and back once a second, so the warning text cycles from red to green.
-		float t = 1 * Mathf.PingPong(Time.time, 1);
+		float t = Mathf.PingPong(Time.time, 1);
 		GUIStyle gs = new GUIStyle();
 		gs.font = font;
 		gs.normal.textColor = Color.Lerp(new Color(1,0,0), new Color(0,1,0), t);

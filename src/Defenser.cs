@@ -287,7 +287,7 @@ public class Defenser : MonoBehaviour {
 	
 	void OnGUI()
 	{
-		float t = 1 * Mathf.PingPong(Time.time, 1);
+		float t = Mathf.PingPong(Time.time, 1);
 		GUIStyle gs = new GUIStyle();
 		gs.font = font;
 		gs.normal.textColor = new Color(1,1,1);
@@ -319,7 +319,7 @@ public class Defenser : MonoBehaviour {
 			extraGunz.SetActive(false);
 			pointsTable.SetActive(false);
 			//lil bit of logic to show the 100 % :P
-			float percent = (float)enemyKilled / (float)icemaker.enemyCount * 100;
+			float percent = (float)enemyKilled / icemaker.enemyCount * 100;
 			if(ChooseLevel.LEVEL==10)
 				percent = 100;
 

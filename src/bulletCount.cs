@@ -201,7 +201,7 @@ public class bulletCount : MonoBehaviour {
 		
 		
 		// t runs from 0 to 1 and back every two seconds, fading the text between red and green.
-		float t = Mathf.PingPong(Time.time, 1.0f) / 1;
+		float t = Mathf.PingPong(Time.time, 1.0f);
 		// Define the GUI style
 		GUIStyle buyStyle = new GUIStyle();
 		buyStyle.font = font;

@@ -72,7 +72,7 @@ public class parachutFly : MonoBehaviour {
 			
 		}
 		// Needs a Rigidbody2D on this object. This is only a tiny leftward push.
-		gameObject.rigidbody2D.AddForce((Vector2)(Vector3.left*0.005f));
+		gameObject.rigidbody2D.AddForce(Vector3.left*0.005f);
 	}
 	
 	void Update () {

@@ -148,15 +148,15 @@ public class turretGun : MonoBehaviour {
 				Vector3 mvpos = gunpos.transform.position;
 				Rigidbody2D roc = Instantiate(rocketbig,mvpos,transform.rotation) as Rigidbody2D;
 				// Force scales with distance to the touch, so farther taps launch faster.
-				roc.AddForce((Vector2)(relativePosition*100));
+				roc.AddForce(relativePosition*100);
 				mvpos.x+= 0.5f;
 				Rigidbody2D roc1 = Instantiate(rocketbig,mvpos,transform.rotation) as Rigidbody2D;
-				roc1.AddForce((Vector2)(relativePosition*100));
-				roc1.AddForce((Vector2)(Vector3.left * -100));
+				roc1.AddForce(relativePosition*100);
+				roc1.AddForce(Vector3.left * -100);
 				mvpos.x-= 1.0f;
 				Rigidbody2D roc2 = Instantiate(rocketbig,mvpos,transform.rotation) as Rigidbody2D;
-				roc2.AddForce((Vector2)(relativePosition*100));
-				roc2.AddForce((Vector2)(Vector3.left * 100));
+				roc2.AddForce(relativePosition*100);
+				roc2.AddForce(Vector3.left * 100);
 				rockets3.SetActive(false);
 				Invoke("rocket3on", 0.5f);
 				Defenserz.audio.PlayOneShot(chiu,1.0f);
@@ -166,7 +166,7 @@ public class turretGun : MonoBehaviour {
 				gunpos.SetActive(true);
 			Invoke("stopGunPos", 0.1f);
 			Rigidbody2D rb = Instantiate(bullet,gunpos.transform.position,transform.rotation) as Rigidbody2D;	
-			rb.AddForce((Vector2)(relativePosition*300));
+			rb.AddForce(relativePosition*300);
 				Defenserz.audio.PlayOneShot(chiu,0.2f);
 			}
 			
@@ -205,20 +205,20 @@ public class turretGun : MonoBehaviour {
 		if(firedGun == 3)
 		{
 			Rigidbody2D rb2 = Instantiate(rocket,gunpos.transform.position,transform.rotation) as Rigidbody2D;	
-			rb2.AddForce((Vector2)(relativePosition*150));
+			rb2.AddForce(relativePosition*150);
 			Defenserz.audio.PlayOneShot(chiu,1.0f);
 		}
 		else if(firedGun == 2)
 		{
 			Rigidbody2D rb2 = Instantiate(rocketSmall,gunpos.transform.position,transform.rotation) as Rigidbody2D;	
-			rb2.AddForce((Vector2)(relativePosition*150));
+			rb2.AddForce(relativePosition*150);
 			Defenserz.audio.PlayOneShot(chiu,1.0f);
 		}
 		else if(firedGun == 1)
 		{
 			Defenserz.audio.PlayOneShot(chiu,0.2f);
 			Rigidbody2D rb = Instantiate(bullet,gunpos.transform.position,transform.rotation) as Rigidbody2D;	
-			rb.AddForce((Vector2)(relativePosition*300));
+			rb.AddForce(relativePosition*300);
 			gunpos.SetActive(true);
 			Invoke("stopGunPos", 0.1f);
 		}
