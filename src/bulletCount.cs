@@ -259,22 +259,22 @@ public class bulletCount : MonoBehaviour {
 	/// </summary>
 	void shieldSetter(){
 		if(shieldVal>=5){
-			shield.gameObject.GetComponent<SpriteRenderer>().sprite=s5;
+			shield.GetComponent<SpriteRenderer>().sprite=s5;
 		}
 		else if(shieldVal==4)
         {
-			shield.gameObject.GetComponent<SpriteRenderer>().sprite=s4;
+			shield.GetComponent<SpriteRenderer>().sprite=s4;
         }
 		else if(shieldVal==3)
         {
-			shield.gameObject.GetComponent<SpriteRenderer>().sprite=s3;
+			shield.GetComponent<SpriteRenderer>().sprite=s3;
         }
 		else if(shieldVal==2)
         {
-			shield.gameObject.GetComponent<SpriteRenderer>().sprite=s2;
+			shield.GetComponent<SpriteRenderer>().sprite=s2;
         }
 		else{
-			shield.gameObject.GetComponent<SpriteRenderer>().sprite=s1;
+			shield.GetComponent<SpriteRenderer>().sprite=s1;
 		}
 		
 	}

@@ -107,7 +107,7 @@ public class extraGunzScripts : MonoBehaviour {
 			if (EXTRAGUN == 1) {
 				// Aim is the vector between two muzzle markers, so force scales with their
 				// spacing; markers 1 unit apart give a force of 300.
-				Vector3 fwd = (shootPos2.gameObject.transform.position- shootPos1.gameObject.transform.position);
+				Vector3 fwd = shootPos2.transform.position - shootPos1.transform.position;
 				Rigidbody2D bullet50cal = Instantiate(bullet, shootPos1.transform.position, transform.rotation) as Rigidbody2D;
 				bullet50cal.AddForce (fwd*300);
 				shootTime = Time.time + 0.2f;
@@ -120,15 +120,15 @@ public class extraGunzScripts : MonoBehaviour {
 				}
 				defenzer.audio.PlayOneShot(chiu,.5f);
 			} else if (EXTRAGUN == 3) {
-				Vector3 fwd = (shootPos2.gameObject.transform.position- shootPos1.gameObject.transform.position);
+				Vector3 fwd = shootPos2.transform.position - shootPos1.transform.position;
 				// Spiked balls spawn at the pivot, not the muzzles, and only the three directions
 				// differ.
 				Rigidbody2D spiked_ball1 = Instantiate(spiked_ball, transform.position, transform.rotation) as Rigidbody2D;
 				spiked_ball1.AddForce (fwd*150);
-				Vector3 fwd2 = (shootPos4.gameObject.transform.position- shootPos3.gameObject.transform.position);
+				Vector3 fwd2 = shootPos4.transform.position - shootPos3.transform.position;
 				Rigidbody2D spiked_ball2 = Instantiate(spiked_ball, transform.position, transform.rotation) as Rigidbody2D;
 				spiked_ball2.AddForce (fwd2*150);
-				Vector3 fwd3 = (shootPos6.gameObject.transform.position- shootPos5.gameObject.transform.position);
+				Vector3 fwd3 = shootPos6.transform.position - shootPos5.transform.position;
 				Rigidbody2D spiked_ball3 = Instantiate(spiked_ball, transform.position, transform.rotation) as Rigidbody2D;
 				spiked_ball3.AddForce (fwd3*150);
 				shootTime = Time.time + 0.2f;
@@ -168,10 +168,10 @@ public class extraGunzScripts : MonoBehaviour {
 					}
 				}
 			} else if (EXTRAGUN == 4) {
-				Vector3 fwd = (shootPos2.gameObject.transform.position- shootPos1.gameObject.transform.position);
+				Vector3 fwd = shootPos2.transform.position - shootPos1.transform.position;
 				Rigidbody2D Rocket = Instantiate(rocket, shootPos1.transform.position, transform.rotation) as Rigidbody2D;
 				Rocket.AddForce (fwd*300);
-				Rocket.gameObject.GetComponent<Animator>().SetBool("start", true);
+				Rocket.GetComponent<Animator>().SetBool("start", true);
 				shootTime = Time.time + 0.5f;
 				if (!stopStarted) {
 					stopStarted=true;
@@ -195,19 +195,19 @@ public class extraGunzScripts : MonoBehaviour {
 		// The mode can expire or change during the 0.6 s delay; only modes 25 and 30 fire here.
 		if (EXTRAGUN == 0) return;
 		if (EXTRAGUN == 25) {
-			Vector3 fwd = (shootPos2.gameObject.transform.position- shootPos1.gameObject.transform.position);
+			Vector3 fwd = shootPos2.transform.position - shootPos1.transform.position;
 			Rigidbody2D Rocket = Instantiate(rocket, shootPos1.transform.position, transform.rotation) as Rigidbody2D;
 			Rocket.AddForce (fwd*150);
-			Rocket.gameObject.transform.localScale = new Vector3 (.7f,.7f,1f);
+			Rocket.transform.localScale = new Vector3 (.7f,.7f,1f);
 			defenzer.audio.PlayOneShot(chiu,1);
 		} else if (EXTRAGUN == 30) {
-			Vector3 fwd = (shootPos2.gameObject.transform.position- shootPos1.gameObject.transform.position);
+			Vector3 fwd = shootPos2.transform.position - shootPos1.transform.position;
 			Rigidbody2D Rocket = Instantiate(rocket, shootPos1.transform.position, transform.rotation) as Rigidbody2D;
 			Rocket.AddForce (fwd*150);
-			Vector3 fwd2 = (shootPos4.gameObject.transform.position- shootPos3.gameObject.transform.position);
+			Vector3 fwd2 = shootPos4.transform.position - shootPos3.transform.position;
 			Rigidbody2D Rocket1 = Instantiate(rocket, shootPos3.transform.position, transform.rotation) as Rigidbody2D;
 			Rocket1.AddForce (fwd2*150);
-			Vector3 fwd3 = (shootPos6.gameObject.transform.position- shootPos5.gameObject.transform.position);
+			Vector3 fwd3 = shootPos6.transform.position - shootPos5.transform.position;
 			Rigidbody2D Rocket2 = Instantiate(rocket, shootPos5.transform.position, transform.rotation) as Rigidbody2D;
 			Rocket2.AddForce (fwd3*150);
 			defenzer.audio.PlayOneShot(chiu);

@@ -48,7 +48,7 @@ public class turretGun : MonoBehaviour {
 				{
 					if(Input.mousePosition.x < Screen.width/1.6f)
 					{
-						Vector3 wP = cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y, Input.mousePosition.z));
+						Vector3 wP = cam.ScreenToWorldPoint(Input.mousePosition);
 						
 						// Touches in the bottom 1/20 of the screen do not change aim.
 						if(Input.mousePosition.y > Screen.height/20)
@@ -67,7 +67,7 @@ public class turretGun : MonoBehaviour {
 		// Gun 4 fires continuously while held. The other guns fire only on press.
 		if (Input.GetMouseButtonDown (0) || (Input.GetMouseButton(0) && Defenser.GUN == 4))
 		{
-			mousePosition = cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y, Input.mousePosition.z));
+			mousePosition = cam.ScreenToWorldPoint(Input.mousePosition);
 			// Without this, a touch in the bottom strip still fires along the previous
 			// relativePosition.
 			if(Input.mousePosition.y > Screen.height/20)

@@ -222,8 +222,7 @@ public class wasp_flying : MonoBehaviour {
 	{
 		audio.PlayOneShot(releaseRocket);
 		Invoke("StopRocket", 0.5f);
-		Vector3 pos = new Vector3();
-		pos = transform.position;
+		Vector3 pos = transform.position;
 		pos.y -= 0.5f;
 		// Rockets go in two columns at x+1 and x-1, each at y-0.5, y and y+0.5, scaled to half the
 		// wasp.
@@ -232,28 +231,28 @@ public class wasp_flying : MonoBehaviour {
 		GameObject rocketpt;
 		
 		rocketpt = Instantiate(Rocket,pos, Quaternion.AngleAxis(90,Vector3.forward)) as GameObject;
-		rocketpt.gameObject.transform.localScale = scale;
+		rocketpt.transform.localScale = scale;
 		
 		
 		pos.y +=0.5f;
 		rocketpt = Instantiate(Rocket,pos, Quaternion.AngleAxis(90,Vector3.forward)) as GameObject;
-		rocketpt.gameObject.transform.localScale = scale;
+		rocketpt.transform.localScale = scale;
 		
 		pos.y +=0.5f;
 		rocketpt = Instantiate(Rocket,pos, Quaternion.AngleAxis(90,Vector3.forward)) as GameObject;
-		rocketpt.gameObject.transform.localScale = scale;
+		rocketpt.transform.localScale = scale;
 		
 		pos.x-= 2;
 		rocketpt = Instantiate(Rocket,pos, Quaternion.AngleAxis(90,Vector3.forward)) as GameObject;
-		rocketpt.gameObject.transform.localScale = scale;
+		rocketpt.transform.localScale = scale;
 		
 		pos.y -=0.5f;
 		rocketpt = Instantiate(Rocket,pos, Quaternion.AngleAxis(90,Vector3.forward)) as GameObject;
-		rocketpt.gameObject.transform.localScale = scale;
+		rocketpt.transform.localScale = scale;
 		
 		pos.y -=0.5f;
 		rocketpt = Instantiate(Rocket,pos, Quaternion.AngleAxis(90,Vector3.forward)) as GameObject;
-		rocketpt.gameObject.transform.localScale = scale;
+		rocketpt.transform.localScale = scale;
 		
 		
 		pos1.SetActive(true);

@@ -85,7 +85,6 @@ namespace UnityEngine {
 		public string tag { get; set; } = "Untagged";
 		public bool activeSelf { get; private set; } = true;
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 
 		/// <summary>
 		/// Active itself and under an active parent.
