@@ -10,7 +10,7 @@ public class enemy_behaviour : MonoBehaviour {
 	/// Direction sign for movement: -1 moves toward negative x. It is set to 1 for enemies spawned
 	/// left of x = 0.
 	/// </summary>
-	private int MF = -1;
+	private int direction = -1;
 	private int enemy_life;
 	private float speed;
 	
@@ -129,7 +129,7 @@ public class enemy_behaviour : MonoBehaviour {
 				gameObject.tag="right_jeep";
 			}
 		
-			MF=1;
+			direction=1;
 			Vector3 newScale = transform.localScale;
 			newScale.x = transform.localScale.x*-1;
 			transform.localScale = newScale;
@@ -144,13 +144,13 @@ public class enemy_behaviour : MonoBehaviour {
 		EnemyPosition = transform.position;
 		// The step is applied once per frame and is not scaled by frame time. enemyPause holds it
 		// while firing or after a crash.
-		EnemyPosition.x = transform.position.x + speed*MF/Defenser.speedAdjuster;
+		EnemyPosition.x = transform.position.x + speed*direction/Defenser.speedAdjuster;
 		transform.position = EnemyPosition;
 	}// Update()
 	
-	void OnCollisionEnter2D(Collision2D collider){
+	void OnCollisionEnter2D(Collision2D collision){
 		
-		if(collider.gameObject.tag=="ground")
+		if(collision.gameObject.tag=="ground")
 		{
 			// Air units score only here, when they hit the ground after being shot down. Ground
 			// units score in OnTriggerEnter2D instead.
@@ -173,7 +173,7 @@ public class enemy_behaviour : MonoBehaviour {
 		}
 		
 		// Leaving through the side counts toward enemyDead but not toward enemyKilled or score.
-		if(collider.gameObject.tag=="sideBoundary")
+		if(collision.gameObject.tag=="sideBoundary")
 		{
 			Defenser.enemyDead++;
 			Destroy(gameObject);
@@ -351,40 +351,40 @@ public class enemy_behaviour : MonoBehaviour {
 	void PointsFlying(){
 		if(killPoints<100)
 		{
-			GameObject t = Instantiate(PointsFly,transform.position,transform.rotation) as GameObject;
-			t.GetComponent<SpriteRenderer>().sprite = AssignImage(killPoints%10);
+			GameObject ones = Instantiate(PointsFly,transform.position,transform.rotation) as GameObject;
+			ones.GetComponent<SpriteRenderer>().sprite = AssignImage(killPoints%10);
 			
 			Vector3 v = transform.position;
 			v.x-=0.5f;
 			
-			GameObject t1 = Instantiate(PointsFly,v,transform.rotation) as GameObject;
-			t1.GetComponent<SpriteRenderer>().sprite = AssignImage(killPoints/10);
+			GameObject tens = Instantiate(PointsFly,v,transform.rotation) as GameObject;
+			tens.GetComponent<SpriteRenderer>().sprite = AssignImage(killPoints/10);
 			
 			Vector3 v2 = transform.position;
 			v2.x-=1f;
-			GameObject t2 = Instantiate(PointsFly,v2,transform.rotation) as GameObject;
-			t2.GetComponent<SpriteRenderer>().sprite = plusSymbol;
+			GameObject plus = Instantiate(PointsFly,v2,transform.rotation) as GameObject;
+			plus.GetComponent<SpriteRenderer>().sprite = plusSymbol;
 		}
 		else
 		{
-			GameObject t = Instantiate(PointsFly,transform.position,transform.rotation) as GameObject;
-			t.GetComponent<SpriteRenderer>().sprite = AssignImage(killPoints%10);
+			GameObject ones = Instantiate(PointsFly,transform.position,transform.rotation) as GameObject;
+			ones.GetComponent<SpriteRenderer>().sprite = AssignImage(killPoints%10);
 			
 			Vector3 v = transform.position;
 			v.x-=0.5f;
-			GameObject t1 = Instantiate(PointsFly,v,transform.rotation) as GameObject;
-			t1.GetComponent<SpriteRenderer>().sprite = AssignImage((killPoints/10)%10);
+			GameObject tens = Instantiate(PointsFly,v,transform.rotation) as GameObject;
+			tens.GetComponent<SpriteRenderer>().sprite = AssignImage((killPoints/10)%10);
 			
 			Vector3 v2 = transform.position;
 			v2.x-=1f;
-			GameObject t2 = Instantiate(PointsFly,v2,transform.rotation) as GameObject;
+			GameObject hundreds = Instantiate(PointsFly,v2,transform.rotation) as GameObject;
 			
 			// Only three digits are drawn, so 1000 points or more would pass 10 or more here.
-			t2.GetComponent<SpriteRenderer>().sprite = AssignImage(killPoints/100);
+			hundreds.GetComponent<SpriteRenderer>().sprite = AssignImage(killPoints/100);
 			Vector3 v3 = transform.position;
 			v3.x-=1.5f;
-			GameObject t3 = Instantiate(PointsFly,v3,transform.rotation) as GameObject;
-			t3.GetComponent<SpriteRenderer>().sprite = plusSymbol;
+			GameObject plus = Instantiate(PointsFly,v3,transform.rotation) as GameObject;
+			plus.GetComponent<SpriteRenderer>().sprite = plusSymbol;
 		}
 	}// PointsFlying()
 	

@@ -29,10 +29,10 @@ public class wasp_flying : MonoBehaviour {
 	public Sprite plusSymbol;
 	
 	private int LIFE;
-	private Vector3 r;
+	private Vector3 destination;
 	private int killPoints;
 	
-	private float X;
+	private float size;
 	private float SPEED;
 	
 	private bool waspDying;
@@ -42,13 +42,13 @@ public class wasp_flying : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		// Per world, this sets life, scale X, speed and kill points. Level 5 then overrides life,
+		// Per world, this sets life, size, speed and kill points. Level 5 then overrides life,
 		// scale and points but keeps the speed.
 		if(ChoseWorlds.WORLD == 1)
 		{
 			gameObject.renderer.material.color = new Color(1.0f, 1.0f, 1.0f);
 			LIFE = 50;
-			X = 1.5f;
+			size = 1.5f;
 			SPEED = 1f;
 			killPoints = 300;
 		}
@@ -56,7 +56,7 @@ public class wasp_flying : MonoBehaviour {
 	else	if(ChoseWorlds.WORLD == 2)
 		{
 			LIFE = 30;
-			X = 1.0f;
+			size = 1.0f;
 			SPEED = 1.2f;
 			killPoints = 250;
 			
@@ -65,7 +65,7 @@ public class wasp_flying : MonoBehaviour {
 		else	if(ChoseWorlds.WORLD == 3)
 		{
 			LIFE = 20;
-			X = 1.7f;
+			size = 1.7f;
 			SPEED = 1.5f;
 			killPoints = 300;
 			
@@ -74,7 +74,7 @@ public class wasp_flying : MonoBehaviour {
 		else	if(ChoseWorlds.WORLD == 4)
 		{
 			LIFE = 10;
- 			X = 0.8f;
+ 			size = 0.8f;
 			killPoints = 400;
 			SPEED = 1.7f;
 			
@@ -85,7 +85,7 @@ public class wasp_flying : MonoBehaviour {
 		{
 			
 			gameObject.renderer.material.color = new Color(Random.Range(0.1f, 0.9f), Random.Range(0.1f, 0.9f), Random.Range(0.1f, 0.9f));
-			X = 1;
+			size = 1;
 			killPoints = 500;
 			LIFE = 10;
 			SPEED = 2;
@@ -94,7 +94,7 @@ public class wasp_flying : MonoBehaviour {
 		if(ChooseLevel.LEVEL == 5)
 		{
 			LIFE = 5;
-			X = 0.5f;
+			size = 0.5f;
 			killPoints = 200;
 		}
 		
@@ -113,23 +113,23 @@ public class wasp_flying : MonoBehaviour {
 		// Moves at SPEED * 5 units per second, e.g. 5 in world 1.
 		float step = SPEED * 5* Time.deltaTime;
 		
-		Vector3 temp = new Vector3(1*X,1*X,1*X);
+		Vector3 facingScale = new Vector3(size,size,size);
 		
 		// A target to the right gives negative x scale, which mirrors the sprite. Equal x keeps
 		// the previous positive scale.
-		if(transform.position.x - r.x < 0)
+		if(transform.position.x - destination.x < 0)
 		{
-			temp = new Vector3(-1*X,1*X,1*X);
+			facingScale = new Vector3(-size,size,size);
 		}
 		
-		if(transform.position.x - r.x > 0)
+		if(transform.position.x - destination.x > 0)
 		{
-			temp = new Vector3(1*X,1*X,1*X);
+			facingScale = new Vector3(size,size,size);
 		}
 		
-		transform.localScale = temp;
+		transform.localScale = facingScale;
 		
-		transform.position = Vector3.MoveTowards(transform.position,r, step);
+		transform.position = Vector3.MoveTowards(transform.position,destination, step);
 	}
 	
 	
@@ -204,7 +204,7 @@ public class wasp_flying : MonoBehaviour {
 	{
 		GetComponent <Animator>().SetBool("start", false);
 		// Integer Random.Range gives x in -7..6. The float y is in 1.0..3.5.
-		r = new Vector3(Random.Range(-7,7), Random.Range(1.0f,3.5f), 0);
+		destination = new Vector3(Random.Range(-7,7), Random.Range(1.0f,3.5f), 0);
 		// Cycle: Shoot after 1.5 s, rockets 1.3 s after that, next Move 2.5 s after Shoot, so one
 		// full cycle takes 4 s.
 		Invoke ("Shoot",1.5f);
@@ -227,7 +227,7 @@ public class wasp_flying : MonoBehaviour {
 		// Rockets go in two columns at x+1 and x-1, each at y-0.5, y and y+0.5, scaled to half the
 		// wasp.
 		pos.x ++;
-		Vector3 scale = new Vector3(X/2,X/2,X/2);
+		Vector3 scale = new Vector3(size/2,size/2,size/2);
 		GameObject rocketpt;
 		
 		rocketpt = Instantiate(Rocket,pos, Quaternion.AngleAxis(90,Vector3.forward)) as GameObject;
@@ -267,49 +267,48 @@ public class wasp_flying : MonoBehaviour {
 	
 	/// <summary>
 	/// Ones digit sits at the wasp, then each higher digit 0.5 further left, then "+". For 300 that
-	/// gives 0, 0, 3 and "+". The locals s2..s5 shadow the sprite fields, but AssignImage still
-	/// reads the fields.
+	/// gives 0, 0, 3 and "+".
 	/// </summary>
 	void PointsFlying()
 	{
 		if( killPoints < 100)
 		{
-			GameObject s3 = Instantiate(PointsFly,transform.position, transform.rotation) as GameObject;
-			s3.GetComponent <SpriteRenderer>().sprite = AssignImage(killPoints%10);
+			GameObject ones = Instantiate(PointsFly,transform.position, transform.rotation) as GameObject;
+			ones.GetComponent <SpriteRenderer>().sprite = AssignImage(killPoints%10);
 			Vector3 p = transform.position;
 			p.x-=0.5f;
 			
-			GameObject s4 = Instantiate(PointsFly,p, transform.rotation) as GameObject;
-			s4.GetComponent <SpriteRenderer>().sprite = AssignImage(killPoints/10);
+			GameObject tens = Instantiate(PointsFly,p, transform.rotation) as GameObject;
+			tens.GetComponent <SpriteRenderer>().sprite = AssignImage(killPoints/10);
 			
 			Vector3 p2 = transform.position;
 			p2.x-=1.0f;
 			
-			GameObject s2 = Instantiate(PointsFly,p2, transform.rotation) as GameObject;
-			s2.GetComponent <SpriteRenderer>().sprite = plusSymbol;
+			GameObject plus = Instantiate(PointsFly,p2, transform.rotation) as GameObject;
+			plus.GetComponent <SpriteRenderer>().sprite = plusSymbol;
 			
 			
 		}
 		else
 		{
-			GameObject s3 = Instantiate(PointsFly,transform.position, transform.rotation) as GameObject;
-			s3.GetComponent <SpriteRenderer>().sprite = AssignImage(killPoints%10);
+			GameObject ones = Instantiate(PointsFly,transform.position, transform.rotation) as GameObject;
+			ones.GetComponent <SpriteRenderer>().sprite = AssignImage(killPoints%10);
 			Vector3 p = transform.position;
 			p.x-=0.5f;
 			
-			GameObject s4 = Instantiate(PointsFly,p, transform.rotation) as GameObject;
-			s4.GetComponent <SpriteRenderer>().sprite = AssignImage((killPoints/10)%10);
+			GameObject tens = Instantiate(PointsFly,p, transform.rotation) as GameObject;
+			tens.GetComponent <SpriteRenderer>().sprite = AssignImage((killPoints/10)%10);
 			
 			Vector3 p2 = transform.position;
 			p2.x-=1.0f;
 			
-			GameObject s5 = Instantiate(PointsFly,p2, transform.rotation) as GameObject;
-			s5.GetComponent <SpriteRenderer>().sprite = AssignImage((killPoints/100));
+			GameObject hundreds = Instantiate(PointsFly,p2, transform.rotation) as GameObject;
+			hundreds.GetComponent <SpriteRenderer>().sprite = AssignImage((killPoints/100));
 			Vector3 p3 = transform.position;
 			p3.x-=1.5f;
 			
-			GameObject s2 = Instantiate(PointsFly,p3, transform.rotation) as GameObject;
-			s2.GetComponent <SpriteRenderer>().sprite = plusSymbol;
+			GameObject plus = Instantiate(PointsFly,p3, transform.rotation) as GameObject;
+			plus.GetComponent <SpriteRenderer>().sprite = plusSymbol;
 			
 		}
 		
