@@ -130,23 +130,23 @@ public class ChoseWorlds : MonoBehaviour {
 		// skipped for them.
 		if(this.gameObject.name!="Exit" && this.gameObject.name!="Next")
 			audio.PlayOneShot(click);
-		Vector3 temp = initialScale;
+		Vector3 pressedScale = initialScale;
 		if(this.gameObject.name!="Next" && this.gameObject.name!="Exit")
 		{
 
 			// World buttons shrink by 0.01 and Next and Exit by 0.1, which suggests different base
 			// scales for the two kinds of button.
-			temp.x = temp.x -0.01f;
-			temp.y = temp.y -0.01f;
+			pressedScale.x = pressedScale.x -0.01f;
+			pressedScale.y = pressedScale.y -0.01f;
 		}
 		else
 		{
-			temp.x = temp.x -0.1f;
-			temp.y = temp.y -0.1f;
+			pressedScale.x = pressedScale.x -0.1f;
+			pressedScale.y = pressedScale.y -0.1f;
 		}
 		// The store link captured no scale in Start, so it is not shrunk.
 		if(this.gameObject.name!="starzzz")
-			this.transform.localScale= temp;
+			this.transform.localScale= pressedScale;
 
 		if(this.gameObject.name=="1" )
 		{
@@ -208,10 +208,10 @@ public class ChoseWorlds : MonoBehaviour {
 		else if(this.gameObject.name=="Next")
 		{
 			// The world before the chosen one; for world 3 this builds the key "W2L10S".
-			int temp1 = WORLD-1;
+			int previousWorld = WORLD-1;
 
 			//check if the last level is finished or not..
-			if(WORLD == 1 || (WORLD>=2 && PlayerPrefs.GetInt("W"+temp1+"L10S",-1)!=-1))
+			if(WORLD == 1 || (WORLD>=2 && PlayerPrefs.GetInt("W"+previousWorld+"L10S",-1)!=-1))
 			{
 				// Activated before the load starts, so it shows while the level scene loads.
 				addu.SetActive(true);

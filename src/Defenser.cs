@@ -208,16 +208,16 @@ public class Defenser : MonoBehaviour {
 		
 	}
 
-	void OnCollisionEnter2D(Collision2D collider)
+	void OnCollisionEnter2D(Collision2D collision)
 	{
-		if(collider.gameObject.tag=="enemyMissile")
+		if(collision.gameObject.tag=="enemyMissile")
 		{
-			Destroy(collider.gameObject,0.5f);
+			Destroy(collision.gameObject,0.5f);
 			this.renderer.material.color = new Color(1,0.2f,0.5f);
 			Invoke("NutraliseColor",0.2f);
-			collider.gameObject.collider2D.enabled = false;
+			collision.gameObject.collider2D.enabled = false;
 			//playing destroy enemy animation...
-			collider.gameObject.GetComponent<Animator>().SetBool("start",true);
+			collision.gameObject.GetComponent<Animator>().SetBool("start",true);
 			// Each missile takes 10 life from 500, so 50 hits destroy the dome, and every 5 hits
 			// move to the next damage sprite.
 			dome_life -= 10;
@@ -396,42 +396,42 @@ public class Defenser : MonoBehaviour {
 		//find the current star value...
 		//write the process to determine the number of stars.
 		int currentStar = PlayerPrefs.GetInt("W"+ChoseWorlds.WORLD+"L"+ChooseLevel.LEVEL+"S",0);
-		int setter = -1;
+		int earnedStar = -1;
 		if(DEAD)
 		{
 			
 			//nothing special just return..
 			//it shud automatically set to -1...;
-			setter = -1;
+			earnedStar = -1;
 		}
 		else	if(enemyKilled < icemaker.enemyCount/3)
 		{
 			//0
-			setter = 0;
+			earnedStar = 0;
 		}
 		else if(enemyKilled <= icemaker.enemyCount/2)
 		{
 			//1
-			setter= 1;
+			earnedStar= 1;
 		}
 		else if(enemyKilled < 4*icemaker.enemyCount/5)
 		{
 			//2
-			setter = 2;
+			earnedStar = 2;
 		}
 		else
 		{
 			//3
-			setter = 3;
+			earnedStar = 3;
 		}
 		//setting the level to base star, on a victory
 		if(ChooseLevel.LEVEL==10 && !DEAD)
-			setter = 3;
+			earnedStar = 3;
 		//check for max score level..
-		if(currentStar < setter)
+		if(currentStar < earnedStar)
 		{
-			PlayerPrefs.SetInt("W"+ChoseWorlds.WORLD+"L"+ChooseLevel.LEVEL+"S",setter);
-			currentStar = setter;
+			PlayerPrefs.SetInt("W"+ChoseWorlds.WORLD+"L"+ChooseLevel.LEVEL+"S",earnedStar);
+			currentStar = earnedStar;
 		}
 		//setting the star emissions..
 		if(currentStar <=0)

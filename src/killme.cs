@@ -29,19 +29,19 @@ public class killme : MonoBehaviour {
 						}
 				}
 	
-	void OnCollisionEnter2D(Collision2D collider) {
+	void OnCollisionEnter2D(Collision2D collision) {
 		
 		
 		if (gameObject.tag == "parachut" || gameObject.tag == "pointsfly") {
 			return;
 		}
-		if (collider.gameObject.tag == "Player") {
+		if (collision.gameObject.tag == "Player") {
 			if (gameObject.tag == "enemyMissile") {
 				audio.PlayOneShot(domeHit);
 			}
 		}		
 		
-		if (collider.gameObject.tag == "shield") {			
+		if (collision.gameObject.tag == "shield") {			
 			if (gameObject.tag == "enemyMissile") {
 				Destroy(gameObject, .5f);						
 				gameObject.collider2D.enabled = false;					
@@ -51,7 +51,7 @@ public class killme : MonoBehaviour {
 		}
 
 		// Orbs that hit the ground explode and grant nothing.
-		if ((collider.gameObject.tag == "ground") && ((gameObject.tag == "orb1") || (gameObject.tag == "orb2") || (gameObject.tag == "orb25") || (gameObject.tag == "orb3") || (gameObject.tag == "orb4") || (gameObject.tag == "orb5") || (gameObject.tag == "orb30"))) {
+		if ((collision.gameObject.tag == "ground") && ((gameObject.tag == "orb1") || (gameObject.tag == "orb2") || (gameObject.tag == "orb25") || (gameObject.tag == "orb3") || (gameObject.tag == "orb4") || (gameObject.tag == "orb5") || (gameObject.tag == "orb30"))) {
 				Destroy(gameObject, .5f);						
 				audio.PlayOneShot(Blast);						
 				renderer.material.color = new Color(1,1,1);
@@ -60,7 +60,7 @@ public class killme : MonoBehaviour {
 			}
 			
 			// An orb is caught by touching either the dome or the shield.
-			if (((collider.gameObject.tag == "Player") || (collider.gameObject.tag == "shield"))) {									
+			if (((collision.gameObject.tag == "Player") || (collision.gameObject.tag == "shield"))) {									
 				if ((gameObject.tag == "orb1") || (gameObject.tag == "orb2") || (gameObject.tag == "orb25") || (gameObject.tag == "orb3") || (gameObject.tag == "orb4") || (gameObject.tag == "orb5") || (gameObject.tag == "orb30")) {								
 					audio.PlayOneShot(Powerup,1);
 					if (gameObject.tag == "orb1") {							

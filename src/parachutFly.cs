@@ -16,14 +16,14 @@ public class parachutFly : MonoBehaviour {
 	public Sprite orb5;
 	
 	public GameObject orb;
-	private bool boo=true;
+	private bool bobUp=true;
 	private float step;
 	private int orbStyle;
 	
 	private GameObject Player;
 	
 	void Start () {
-		// Flips boo every 0.5 s, so Update moves the bob target alternately up and down.
+		// Flips bobUp every 0.5 s, so Update moves the bob target alternately up and down.
 		InvokeRepeating("BOOL",0.5f,0.5f);
 		Player= GameObject.FindGameObjectWithTag("Player");
 		
@@ -85,7 +85,7 @@ public class parachutFly : MonoBehaviour {
 		else
 		{
 			Target=gameObject.transform.position;
-			if(boo)
+			if(bobUp)
 			{
 				Target.y+=0.5f;
 			}
@@ -117,6 +117,6 @@ public class parachutFly : MonoBehaviour {
 	
 	void BOOL()
 	{
-		boo = !boo;
+		bobUp = !bobUp;
 	}
 }
