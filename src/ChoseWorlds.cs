@@ -256,7 +256,7 @@ public class ChoseWorlds : MonoBehaviour {
 		float t = Mathf.PingPong(Time.time, 1);
 		GUIStyle gs = new GUIStyle();
 		gs.font = font;
-		gs.normal.textColor = Color.Lerp(new Color(1,0,0), new Color(0,1,0), t);
+		gs.normal.textColor = Color.Lerp(Color.red, Color.green, t);
 		// Sized from screen height so the text scales with the device.
 		gs.fontSize = Screen.height/15;
 		GUI.Label(new Rect(Screen.width/4f,Screen.height/50f,Screen.width/5,Screen.height/12), "Unlock World First !!", gs);

@@ -288,30 +288,25 @@ public class Defenser : MonoBehaviour {
 	void OnGUI()
 	{
 		float t = Mathf.PingPong(Time.time, 1);
-		GUIStyle gs = new GUIStyle();
-		gs.font = font;
-		gs.normal.textColor = new Color(1,1,1);
-		gs.fontSize = Screen.height/10;
+		GUIStyle titleStyle = new GUIStyle();
+		titleStyle.font = font;
+		titleStyle.normal.textColor = new Color(1,1,1);
+		titleStyle.fontSize = Screen.height/10;
 		
 		
-		GUIStyle gs2 = new GUIStyle();
-		gs2.font = font;
-		gs2.normal.textColor = new Color(1,1,1);
-		gs2.fontSize = Screen.height/27;
+		GUIStyle hudStyle = new GUIStyle();
+		hudStyle.font = font;
+		hudStyle.normal.textColor = Color.Lerp(Color.red, Color.green, t);
+		hudStyle.fontSize = Screen.height/30;
 
-		GUIStyle gs3 = new GUIStyle();
-		gs3.font = font;
-		gs3.normal.textColor = Color.Lerp(new Color(1,0,0), new Color(0,1,0), t);
-		gs3.fontSize = Screen.height/30;
-
-		GUIStyle gs4 = new GUIStyle();
-		gs4.font = font;
-		gs4.normal.textColor = new Color(1,1,1);
-		gs4.fontSize = Screen.height/20;
+		GUIStyle textStyle = new GUIStyle();
+		textStyle.font = font;
+		textStyle.normal.textColor = new Color(1,1,1);
+		textStyle.fontSize = Screen.height/20;
 
 
 		if(EmptyGun)
-			GUI.Label(new Rect(Screen.width/2.3f,Screen.height/2f,Screen.width/5,Screen.height/12), "Zero Ammo!!", gs4);
+			GUI.Label(new Rect(Screen.width/2.3f,Screen.height/2f,Screen.width/5,Screen.height/12), "Zero Ammo!!", textStyle);
 		
 		if(DEAD || (enemyDead==icemaker.enemyCount && icemaker.enemyCount>0) || (waspKilled == icemaker.waspCount && icemaker.waspCount>0) )
 		{
@@ -323,18 +318,18 @@ public class Defenser : MonoBehaviour {
 			if(ChooseLevel.LEVEL==10)
 				percent = 100;
 
-			GUI.Label(new Rect(Screen.width/7f,Screen.height/(2f-(0.1f)),Screen.width/5,Screen.height/12), "Kill % : " +percent.ToString() , gs4);
+			GUI.Label(new Rect(Screen.width/7f,Screen.height/(2f-(0.1f)),Screen.width/5,Screen.height/12), "Kill % : " +percent.ToString() , textStyle);
 
-			GUI.Label(new Rect(Screen.width/7f,Screen.height/1.7f,Screen.width/5,Screen.height/12), "Country: " + country , gs4);
+			GUI.Label(new Rect(Screen.width/7f,Screen.height/1.7f,Screen.width/5,Screen.height/12), "Country: " + country , textStyle);
 
-			GUI.Label(new Rect(Screen.width/7f,Screen.height/(2f-(0.45f)),Screen.width/5,Screen.height/12), "Level: "+ ChooseLevel.LEVEL , gs4);
+			GUI.Label(new Rect(Screen.width/7f,Screen.height/(2f-(0.45f)),Screen.width/5,Screen.height/12), "Level: "+ ChooseLevel.LEVEL , textStyle);
 
-			GUI.Label(new Rect(Screen.width/7f,Screen.height/1.43f,Screen.width/5,Screen.height/12),  "Score: " + SCORE, gs4);
+			GUI.Label(new Rect(Screen.width/7f,Screen.height/1.43f,Screen.width/5,Screen.height/12),  "Score: " + SCORE, textStyle);
 
 
 			// Score is added to the saved money only on victory, but this total is shown on defeat
 			// too.
-			GUI.Label(new Rect(Screen.width/7f,Screen.height/1.33f,Screen.width/5,Screen.height/12), "Total Money: " + (totalMoney + SCORE), gs4);
+			GUI.Label(new Rect(Screen.width/7f,Screen.height/1.33f,Screen.width/5,Screen.height/12), "Total Money: " + (totalMoney + SCORE), textStyle);
 
 
 			//you have failed...
@@ -342,7 +337,7 @@ public class Defenser : MonoBehaviour {
 			{
 				gameEnd.SetActive(true);
 
-				GUI.Label(new Rect(Screen.width/10f,Screen.height/2.5f,Screen.width/5,Screen.height/12), "City Lost!! ", gs);
+				GUI.Label(new Rect(Screen.width/10f,Screen.height/2.5f,Screen.width/5,Screen.height/12), "City Lost!! ", titleStyle);
 				
 			}//YOUR VICTORY
 			else
@@ -357,20 +352,20 @@ public class Defenser : MonoBehaviour {
 					PlayerPrefs.SetInt("totalMoney",totalMoney+SCORE);
 					addedMoney = true;
 				}
-				GUI.Label(new Rect(Screen.width/10f,Screen.height/2.5f,Screen.width/5,Screen.height/12), "City Defended !! ", gs);
+				GUI.Label(new Rect(Screen.width/10f,Screen.height/2.5f,Screen.width/5,Screen.height/12), "City Defended !! ", titleStyle);
 			}
 		}//ordinary kind of...
 		else
 		{
 
-			GUI.Label(new Rect(Screen.width/10f,Screen.height/10f,Screen.width/5,Screen.height/12), "Country: " + country , gs3);
+			GUI.Label(new Rect(Screen.width/10f,Screen.height/10f,Screen.width/5,Screen.height/12), "Country: " + country , hudStyle);
 
-			GUI.Label(new Rect(Screen.width/10f,Screen.height/7f,Screen.width/5,Screen.height/12), "Level: "+ ChooseLevel.LEVEL , gs3);
+			GUI.Label(new Rect(Screen.width/10f,Screen.height/7f,Screen.width/5,Screen.height/12), "Level: "+ ChooseLevel.LEVEL , hudStyle);
 
-			GUI.Label(new Rect(Screen.width/10f,Screen.height/5f,Screen.width/5,Screen.height/12),  "Score: " + SCORE, gs3);
+			GUI.Label(new Rect(Screen.width/10f,Screen.height/5f,Screen.width/5,Screen.height/12),  "Score: " + SCORE, hudStyle);
 			
 			
-			GUI.Label(new Rect(Screen.width/10f,Screen.height/4f,Screen.width/5,Screen.height/12),  "Money: " + (totalMoney+(SCORE)), gs3);
+			GUI.Label(new Rect(Screen.width/10f,Screen.height/4f,Screen.width/5,Screen.height/12),  "Money: " + (totalMoney+SCORE), hudStyle);
 		}
 	}
 	

@@ -106,7 +106,7 @@ void Start () {
 	IEnumerator FlyMaker(GameObject Fly, float startWait, float Wait) {
 		yield return new WaitForSeconds(startWait);
 		while (true) {
-			Vector3 spawnPosition = new Vector3();
+			Vector3 spawnPosition;
 			float X= 0;
 			float Y= 0;
 			float Z= 0;

@@ -76,7 +76,7 @@ public class parachutFly : MonoBehaviour {
 	}
 	
 	void Update () {
-		Vector3 Target = new Vector3();
+		Vector3 Target;
 		if(hit)
 		{
 			step = (1.0f* Time.deltaTime);

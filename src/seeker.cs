@@ -14,7 +14,6 @@ public class seeker : MonoBehaviour {
 	private float movementSpeed = 2;
 	private Transform target;
 	
-	private Vector3 v;
 	private Quaternion qTo;
 	
 	void Start()
@@ -52,9 +51,7 @@ public class seeker : MonoBehaviour {
 	
 	void Update()
 	{
-		v = target.position;
-		
-		Vector3 dirToGo = v - transform.position;
+		Vector3 dirToGo = target.position - transform.position;
 		float angle = Mathf.Atan2(dirToGo.y,dirToGo.x) * Mathf.Rad2Deg;
 		qTo = Quaternion.AngleAxis(angle, Vector3.forward);
 		// RotateTowards caps the turn at rotationSpeed degrees per second, so the missile curves
