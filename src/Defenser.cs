@@ -318,11 +318,11 @@ public class Defenser : MonoBehaviour {
 			if(ChooseLevel.LEVEL==10)
 				percent = 100;
 
-			GUI.Label(new Rect(Screen.width/7f,Screen.height/(2f-(0.1f)),Screen.width/5,Screen.height/12), "Kill % : " +percent.ToString() , textStyle);
+			GUI.Label(new Rect(Screen.width/7f,Screen.height/(2f-0.1f),Screen.width/5,Screen.height/12), "Kill % : " +percent.ToString() , textStyle);
 
 			GUI.Label(new Rect(Screen.width/7f,Screen.height/1.7f,Screen.width/5,Screen.height/12), "Country: " + country , textStyle);
 
-			GUI.Label(new Rect(Screen.width/7f,Screen.height/(2f-(0.45f)),Screen.width/5,Screen.height/12), "Level: "+ ChooseLevel.LEVEL , textStyle);
+			GUI.Label(new Rect(Screen.width/7f,Screen.height/(2f-0.45f),Screen.width/5,Screen.height/12), "Level: "+ ChooseLevel.LEVEL , textStyle);
 
 			GUI.Label(new Rect(Screen.width/7f,Screen.height/1.43f,Screen.width/5,Screen.height/12),  "Score: " + SCORE, textStyle);
 

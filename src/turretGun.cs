@@ -56,7 +56,7 @@ public class turretGun : MonoBehaviour {
 							Vector3 rP = wP - gameObject.transform.position;
 							// Atan2(-x, y) measures from the up axis, so the sprite's up points at
 							// the touch.
-							missileShield.transform.rotation = Quaternion.Euler(0,0,Mathf.Atan2(-rP.x, (rP.y)) * Mathf.Rad2Deg);
+							missileShield.transform.rotation = Quaternion.Euler(0,0,Mathf.Atan2(-rP.x, rP.y) * Mathf.Rad2Deg);
 						}
 						return;
 					}
@@ -73,7 +73,7 @@ public class turretGun : MonoBehaviour {
 			if(Input.mousePosition.y > Screen.height/20)
 			{
 				relativePosition = mousePosition - gameObject.transform.position;
-				gameObject.transform.rotation = Quaternion.Euler(0,0,Mathf.Atan2(-relativePosition.x, (relativePosition.y)) * Mathf.Rad2Deg);
+				gameObject.transform.rotation = Quaternion.Euler(0,0,Mathf.Atan2(-relativePosition.x, relativePosition.y) * Mathf.Rad2Deg);
 		
 			}
 			

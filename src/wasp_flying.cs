@@ -228,9 +228,7 @@ public class wasp_flying : MonoBehaviour {
 		// wasp.
 		pos.x ++;
 		Vector3 scale = new Vector3(size/2,size/2,size/2);
-		GameObject rocketpt;
-		
-		rocketpt = Instantiate(Rocket,pos, Quaternion.AngleAxis(90,Vector3.forward)) as GameObject;
+		GameObject rocketpt = Instantiate(Rocket,pos, Quaternion.AngleAxis(90,Vector3.forward)) as GameObject;
 		rocketpt.transform.localScale = scale;
 		
 		
@@ -303,7 +301,7 @@ public class wasp_flying : MonoBehaviour {
 			p2.x-=1.0f;
 			
 			GameObject hundreds = Instantiate(PointsFly,p2, transform.rotation) as GameObject;
-			hundreds.GetComponent <SpriteRenderer>().sprite = AssignImage((killPoints/100));
+			hundreds.GetComponent <SpriteRenderer>().sprite = AssignImage(killPoints/100);
 			Vector3 p3 = transform.position;
 			p3.x-=1.5f;
 			
