@@ -193,7 +193,6 @@ public class extraGunzScripts : MonoBehaviour {
 	/// </summary>
 	void stopGunAnim () {			
 		// The mode can expire or change during the 0.6 s delay; only modes 25 and 30 fire here.
-		if (EXTRAGUN == 0) return;
 		if (EXTRAGUN == 25) {
 			Vector3 fwd = shootPos2.transform.position - shootPos1.transform.position;
 			Rigidbody2D Rocket = Instantiate(rocket, shootPos1.transform.position, transform.rotation) as Rigidbody2D;
